@@ -413,6 +413,7 @@ public class UI_Csharp_to_SF : Movie {
             	Texture2D texture = Resources.Load("images/" + path) as Texture2D;
             	if (texture != null)
             	{
+            		share_image.share_social(ImageToShare);
             	}
 	}
 	
