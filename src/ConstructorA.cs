@@ -399,9 +399,7 @@ public class ConstructorA : MonoBehaviour
 		Modulos [contMod].transform.position = new Vector3 (0, 0, ModZ);
 		ModZ += DistMod;
 		contMod++;
-		// The cursor wraps when it reaches Length minus 1, so the last pooled module is never
-		// repositioned.
-		if (contMod == Modulos.Length-1) 
+		if (contMod == Modulos.Length) 
 		{
 			contMod=0;		
 		}

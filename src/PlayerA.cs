@@ -1096,9 +1096,7 @@ public class PlayerA : MonoBehaviour {
 						// = 9. Integer division makes both rows 0 and 1 of a scene share a slot,
 						// but only even rows reach this line.
 						int _Bg = ((6*_Id)+_Lv)/2+1;
-						// The last slot of BackgroundUnlocked is excluded by the Length - 1 bound,
-						// so slot 9 is never set here.
-						if(_Bg < BackgroundUnlocked.Length - 1 && !BackgroundUnlocked[_Bg]){
+						if(_Bg < BackgroundUnlocked.Length && !BackgroundUnlocked[_Bg]){
 							Debug.Log("BACKGROUND UNLOCK " + _Bg + " !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
 							BackgroundUnlocked[_Bg] = true;
 							ShowBgPrize = true;

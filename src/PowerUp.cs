@@ -54,9 +54,16 @@ public class PowerUp : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Objects more than 10 units behind the runner are removed. Prime ones are kept.
+        // Objects more than 10 units behind the runner are removed. Prime ones are kept. A passed
+        // obstacle counts once as dodged, slid under or jumped over.
         if (Jugador.PosZ - 10 > transform.position.z && !Prime) //si le pasaron
         {
+            if (tipopwr == TipoPwr.ObstaculoLateral)
+                Jugador.HitLados++;
+            if (tipopwr == TipoPwr.ObstaculoSuperior)
+                Jugador.HitArriba++;
+            if (tipopwr == TipoPwr.ObstaculoInferior)
+                Jugador.HitAbajo++;
             Destroy(gameObject,0);   //se "elimina"
         }
         if (!Jugador.Pausa && tipopwr == TipoPwr.Coin)

@@ -152,9 +152,6 @@ public class UI_Csharp_to_SF : Movie {
 		// Wings show only in the skin menu and only for a skin that flies.
 		Player.show_wings(isSkinMenu && Player.SkinFly[SkinCounter]);
 		if (isSkinMenu == true) {
-			// Opening the menu always restarts at skin 0, so set_skin_prize's chosen Id is
-			// overwritten here.
-			SkinCounter = 0;
 			Player.change_texture(Avatar, Player.SkinTexture[SkinCounter], Player.SkinNormalMap[SkinCounter]);
 			UImovie.Invoke("set_skin_info", Player.SkinNames[SkinCounter], Player.SkinType[SkinCounter], Player.SkinCost[SkinCounter], Player.skinBlocked[SkinCounter], (SkinCounter == Player.skinCurrent));
 			get_skin_buttons();
@@ -436,9 +433,8 @@ public class UI_Csharp_to_SF : Movie {
 	
 	public void Show_skin_menu()
 	{
-		// Strict greater-than: with 100 points a skin costing 100 is not offered here, while
-		// can_buy_skin below accepts an equal amount.
-		if(Player.TotalScore > System.Convert.ToInt32(Player.SkinCost[SkinCounter]))
+		// As in can_buy_skin below, an equal amount is enough.
+		if(Player.TotalScore >= System.Convert.ToInt32(Player.SkinCost[SkinCounter]))
 		{
 			UImovie.Invoke ("show_buy", true);
 		}

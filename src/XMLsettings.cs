@@ -1243,7 +1243,7 @@ public class XMLsettings : MonoBehaviour {
 		Skin3.normalmap = "xicoquetzalcoatl_NRM";
 		Skin3.cost = "3";
 		Skin3.type = "level";
-		Skin3.unlocked = skin_unlock(PA.skinBlocked[2]);
+		Skin3.unlocked = skin_unlock(PA.skinBlocked[4]);
 		Skin3.fly = 1;
 		Skin3.wingTexture = "xico_plumas_alas_2";
 		Skin3.wingNormalmap = "GOLDENEA_NRM";
@@ -1267,7 +1267,7 @@ public class XMLsettings : MonoBehaviour {
 		Skin5.normalmap = "TX_XicoAngel_Normal";
 		Skin5.cost = "2";
 		Skin5.type = "level";
-		Skin5.unlocked = skin_unlock(PA.skinBlocked[4]);
+		Skin5.unlocked = skin_unlock(PA.skinBlocked[2]);
 		Skin5.fly = 1;
 		Skin5.wingTexture = "GOLDENEA";
 		Skin5.wingNormalmap = "GOLDENEA_NRM";
