@@ -181,7 +181,7 @@ public class ConstructorA : MonoBehaviour
         //------
 
         //-----------------------------
-        if (!Jugador.CaminoCurvo)
+        if (!Jugador.CaminoCurvo && Curvo != null)
         {
             Curvo.bIsDisabled = true;
             Curvo.enableFog = false;
@@ -1207,29 +1207,28 @@ public class ConstructorA : MonoBehaviour
 		
 	}
 	/// <summary>
-	/// Takes the highest count among the four power-up scores. Any tie at the top falls through to
-	/// ScoreDoble, which is not always the highest value.
+	/// Takes the highest count among the four power-up scores; a tie at the top gives that count.
 	/// </summary>
 	void Checar1PwrUp()
 	{
 		int max;
 		
-		if (Jugador.ScoreIman > Jugador.ScoreEscudo && 
-            Jugador.ScoreIman > Jugador.ScoreTurbo &&
-            Jugador.ScoreIman > Jugador.ScoreDoble)
+		if (Jugador.ScoreIman >= Jugador.ScoreEscudo && 
+            Jugador.ScoreIman >= Jugador.ScoreTurbo &&
+            Jugador.ScoreIman >= Jugador.ScoreDoble)
 		{
 			max=Jugador.ScoreIman;
 		}
 
-		else if (Jugador.ScoreTurbo > Jugador.ScoreEscudo && 
-            Jugador.ScoreTurbo > Jugador.ScoreIman &&
-                 Jugador.ScoreTurbo > Jugador.ScoreDoble)
+		else if (Jugador.ScoreTurbo >= Jugador.ScoreEscudo && 
+            Jugador.ScoreTurbo >= Jugador.ScoreIman &&
+                 Jugador.ScoreTurbo >= Jugador.ScoreDoble)
 		{
 			max=Jugador.ScoreTurbo;
 		}
-		else if (Jugador.ScoreEscudo > Jugador.ScoreIman && 
-                 Jugador.ScoreEscudo > Jugador.ScoreTurbo &&
-                 Jugador.ScoreEscudo > Jugador.ScoreDoble)
+		else if (Jugador.ScoreEscudo >= Jugador.ScoreIman && 
+                 Jugador.ScoreEscudo >= Jugador.ScoreTurbo &&
+                 Jugador.ScoreEscudo >= Jugador.ScoreDoble)
 		{
 			max=Jugador.ScoreEscudo;
 		}
@@ -1621,7 +1620,7 @@ public class ConstructorA : MonoBehaviour
                 else
                 {
                     #region Curva
-                    if (CYMax == 0)
+                    if (CurvaYMax == 0)
                     {
                         CYMax = 0;
                     }

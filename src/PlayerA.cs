@@ -288,7 +288,8 @@ public class PlayerA : MonoBehaviour {
 					transform.position = new Vector3(-4, PosY, PosZ);
 				if(Escudo){
 					SecEscudo += Time.deltaTime;
-					Esfera.renderer.enabled = true;
+					if(NumHitsEscudo > 0)
+						Esfera.renderer.enabled = true;
 					Esfera.transform.Rotate(0, 300f*Time.deltaTime, 0);
 				}
 				if(Puntos2X)
@@ -500,7 +501,7 @@ public class PlayerA : MonoBehaviour {
 					ScoreIman ++;
 				if(UnTurbo || Turbo)
 					ScoreTurbo ++;
-				if((UnEscudo && Escudo) || Escudo)
+				if(UnEscudo || Escudo)
 					ScoreEscudo ++;
 			}
 			if(UI && isUI)
@@ -1143,8 +1144,8 @@ public class PlayerA : MonoBehaviour {
 							NvlIman = 3;
 							EnhacerId = 1;
 							PowerupEnhacer[EnhacerId] = NvlIman;
+							ShowEnhacer = true;
 						}
-						ShowEnhacer = true;
 						break;
 					case 4:
 						if(_Lv == 1){

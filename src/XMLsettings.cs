@@ -422,6 +422,9 @@ public class XMLsettings : MonoBehaviour {
 			}
 			
 			
+			// The stream is closed before any rewrite below, so CreateFile can replace the file.
+			stream.Close();
+			
 			// The flag is cleared before CreateFile runs. CreateFile ends by calling ReadFile, and
 			// this block then calls ReadFile again, so PA is loaded from the rewritten file. The
 			// rewritten file has all five scenes and five skins, so the next pass does not set the
@@ -434,10 +437,6 @@ public class XMLsettings : MonoBehaviour {
 				
 				ReadFile();
 			}
-			
-			
-			// The stream stays open during any rewrite above and is closed only after it.
-			stream.Close();
 			
 			
 			Debug.Log("XML READY ====================================================================");

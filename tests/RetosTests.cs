@@ -44,6 +44,21 @@ public class RetosTests : Juego
 	}
 
 	[Fact]
+	public void ElRetoDePoderesCuentaElMayorAunqueEmpaten()
+	{
+		Jugador.TypeLevel_0[0][1] = "UnPwrUp";
+		Jugador.QuantityLevel_0[0][1] = 5;
+		ConstructorA constructor = Nivel(1);
+		Jugador.ScoreIman = 5;
+		Jugador.ScoreTurbo = 5;
+		Jugador.ScoreDoble = 1;
+		Frames(1);
+
+		Assert.Equal("5/5", constructor.CadenaReto[1]);
+		Assert.Contains("set_challenge_done(1)", Movie.Calls);
+	}
+
+	[Fact]
 	public void PasarObstaculosCuentaLosRetosDeEsquivarBarrerYSaltar()
 	{
 		ConstructorA constructor = Nivel(4);
