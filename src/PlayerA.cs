@@ -120,7 +120,7 @@ public class PlayerA : MonoBehaviour {
 	public bool bTutorial = true;
 	
 	public int skinCurrent;
-	public bool[] skinBlocked = new bool[5]; // 0 -> blocked, 1 -> available
+	public bool[] skinUnlocked = new bool[5]; // 0 -> blocked, 1 -> available
 	public string[] SkinNames = new string[5];
 	public string[] SkinType = new string[5];
 	public string[] SkinCost = new string[5];
@@ -1074,7 +1074,7 @@ public class PlayerA : MonoBehaviour {
 	void unlock_nextLevel(int scene, int Lv, bool state){
 		// Indica el estado del nivel pasado
 		if(state){
-			Debug.Log("[unlock_nextLevel] Scene " + scene + " | Level " + Lv + " | Skin = " + skinBlocked[scene]);
+			Debug.Log("[unlock_nextLevel] Scene " + scene + " | Level " + Lv + " | Skin = " + skinUnlocked[scene]);
 			bool[] LvlState = new bool[LevelComplete_0.Length];
 			int _Id = scene;
 			int _Lv = Lv;
@@ -1083,8 +1083,8 @@ public class PlayerA : MonoBehaviour {
 			if(_Lv >= 5){
 				_Id ++;
 				_Lv = 0;
-				if(_Id < skinBlocked.Length && !skinBlocked[_Id]){
-					skinBlocked[_Id] = true;
+				if(_Id < skinUnlocked.Length && !skinUnlocked[_Id]){
+					skinUnlocked[_Id] = true;
 					ShowPrize = true;
 					prizeId = _Id;
 					Debug.Log("SKIN UNLOCK!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
@@ -1366,7 +1366,7 @@ public class PlayerA : MonoBehaviour {
 			TypeLevel_4[row] = new string[]{string.Empty, string.Empty, string.Empty};
 		}
 		// Only skin 0 starts unlocked. A true entry means the skin is available.
-		skinBlocked = new bool[]{true, false, false, false, false};
+		skinUnlocked = new bool[]{true, false, false, false, false};
 		BackgroundUnlocked = new bool[10];
 		// 1 -> Escudo, 2 -> Iman, 3 -> Turbo, 4 -> Puntos2x
 		PowerupEnhacer = new int[]{1, 1, 1, 1};

@@ -153,7 +153,7 @@ public class UI_Csharp_to_SF : Movie {
 		Player.show_wings(isSkinMenu && Player.SkinFly[SkinCounter]);
 		if (isSkinMenu == true) {
 			Player.change_texture(Avatar, Player.SkinTexture[SkinCounter], Player.SkinNormalMap[SkinCounter]);
-			UImovie.Invoke("set_skin_info", Player.SkinNames[SkinCounter], Player.SkinType[SkinCounter], Player.SkinCost[SkinCounter], Player.skinBlocked[SkinCounter], (SkinCounter == Player.skinCurrent));
+			UImovie.Invoke("set_skin_info", Player.SkinNames[SkinCounter], Player.SkinType[SkinCounter], Player.SkinCost[SkinCounter], Player.skinUnlocked[SkinCounter], (SkinCounter == Player.skinCurrent));
 			get_skin_buttons();
 		}
 	}
@@ -192,8 +192,8 @@ public class UI_Csharp_to_SF : Movie {
 			Player.change_texture(Feathers_l, Player.SkinFeathersTexture[SkinCounter], Player.SkinFeathersNormalMap[SkinCounter]);
 			Player.change_texture(Feathers_r, Player.SkinFeathersTexture[SkinCounter], Player.SkinFeathersNormalMap[SkinCounter]);
 		}
-		Debug.Log ("C# [set_skin] Direction = " + Direction + " | SkinCounter = " + SkinCounter + " | Skin name = " + Player.SkinNames[SkinCounter] + " | Skin type = " + Player.SkinType[SkinCounter] + " | Skin cost = " + Player.SkinCost[SkinCounter] + " | skin unlock " + Player.skinBlocked[SkinCounter]);
-			UImovie.Invoke ("set_skin_info", Player.SkinNames[SkinCounter], Player.SkinType[SkinCounter], Player.SkinCost[SkinCounter], Player.skinBlocked[SkinCounter], (SkinCounter == Player.skinCurrent));
+		Debug.Log ("C# [set_skin] Direction = " + Direction + " | SkinCounter = " + SkinCounter + " | Skin name = " + Player.SkinNames[SkinCounter] + " | Skin type = " + Player.SkinType[SkinCounter] + " | Skin cost = " + Player.SkinCost[SkinCounter] + " | skin unlock " + Player.skinUnlocked[SkinCounter]);
+			UImovie.Invoke ("set_skin_info", Player.SkinNames[SkinCounter], Player.SkinType[SkinCounter], Player.SkinCost[SkinCounter], Player.skinUnlocked[SkinCounter], (SkinCounter == Player.skinCurrent));
 	}
 	
 	public void get_skin_buttons()
@@ -356,11 +356,9 @@ public class UI_Csharp_to_SF : Movie {
 	
 	public void get_image_unlocked (int Id)
 	{
-		// The array holds unlock state; the local name says blocked, but the value is passed to
-		// the movie unchanged.
-		bool imageBlocked = Player.BackgroundUnlocked[Id];
-		Debug.Log ("get_image_unlocked " + Id + " | " + imageBlocked);
-		UImovie.Invoke ("show_background_locked", imageBlocked);
+		bool imageUnlocked = Player.BackgroundUnlocked[Id];
+		Debug.Log ("get_image_unlocked " + Id + " | " + imageUnlocked);
+		UImovie.Invoke ("show_background_locked", imageUnlocked);
 	}
 
 	public void share_social (int ImageId)
@@ -424,9 +422,8 @@ public class UI_Csharp_to_SF : Movie {
 		Debug.Log ("Buy_skin " + SkinCounter);
 		// SkinCost is converted to an int each time it is used, so it must hold a whole number.
 		Player.TotalScore -= System.Convert.ToInt32(Player.SkinCost[SkinCounter]);
-		// A skinBlocked value of true is what a purchase sets, so true means owned here.
-		Player.skinBlocked[SkinCounter] = true;
-		UImovie.Invoke ("set_skin_info", Player.SkinNames[SkinCounter], Player.SkinType[SkinCounter], Player.SkinCost[SkinCounter], Player.skinBlocked[SkinCounter], (SkinCounter == Player.skinCurrent));
+		Player.skinUnlocked[SkinCounter] = true;
+		UImovie.Invoke ("set_skin_info", Player.SkinNames[SkinCounter], Player.SkinType[SkinCounter], Player.SkinCost[SkinCounter], Player.skinUnlocked[SkinCounter], (SkinCounter == Player.skinCurrent));
 		// The purchase is saved straight away.
 		Player.DocXml.CreateFile();
 	}

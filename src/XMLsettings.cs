@@ -265,16 +265,16 @@ public class XMLsettings : MonoBehaviour {
 			// The first three skins are read without a length check, so every file must hold at
 			// least three.
 			Skin Skin0 = Skins[0];
-			// skinBlocked holds the stored unlocked flag as it is, with 1 meaning true. CreateFile
+			// skinUnlocked holds the stored unlocked flag as it is, with 1 meaning true. CreateFile
 			// writes the same value back, so the flag keeps its meaning across a save and a
 			// reload.
-			PA.skinBlocked[0] = (Skin0.unlocked == 1);
+			PA.skinUnlocked[0] = (Skin0.unlocked == 1);
 			
 			Skin Skin1 = Skins[1];
-			PA.skinBlocked[1] = (Skin1.unlocked == 1);
+			PA.skinUnlocked[1] = (Skin1.unlocked == 1);
 			
 			Skin Skin2 = Skins[2];
-			PA.skinBlocked[2] = (Skin2.unlocked == 1);
+			PA.skinUnlocked[2] = (Skin2.unlocked == 1);
 			
 			PA.SkinNames[0] = Skin0.name;
 			PA.SkinNames[1] = Skin1.name;
@@ -324,10 +324,10 @@ public class XMLsettings : MonoBehaviour {
 			if(Skins.Length > 3){
 				Debug.Log("SKIN LENGTH IS GREATER THAN 3 | IS "+Skins.Length);
 				Skin Skin3 = Skins[3];
-				PA.skinBlocked[3] = (Skin3.unlocked == 1);
+				PA.skinUnlocked[3] = (Skin3.unlocked == 1);
 				
 				Skin Skin4 = Skins[4];
-				PA.skinBlocked[4] = (Skin4.unlocked == 1);
+				PA.skinUnlocked[4] = (Skin4.unlocked == 1);
 				
 				
 				PA.SkinNames[3] = Skin3.name;
@@ -1215,7 +1215,7 @@ public class XMLsettings : MonoBehaviour {
 		Skin1.normalmap = "xicohuesos_NRM";
 		Skin1.cost = "none";
 		Skin1.type = "free";
-		Skin1.unlocked = skin_unlock(PA.skinBlocked[0]);
+		Skin1.unlocked = skin_unlock(PA.skinUnlocked[0]);
 		Skin1.fly = 0;
 		// Non-flying skins store empty wing and feather names rather than null. ReadFile treats a
 		// null wingTexture as a file without wing fields.
@@ -1230,7 +1230,7 @@ public class XMLsettings : MonoBehaviour {
 		Skin2.normalmap = "xicobarro_NRM";
 		Skin2.cost = "0";
 		Skin2.type = "level";
-		Skin2.unlocked = skin_unlock(PA.skinBlocked[1]);
+		Skin2.unlocked = skin_unlock(PA.skinUnlocked[1]);
 		Skin2.fly = 0;
 		Skin2.wingTexture = string.Empty;
 		Skin2.wingNormalmap = string.Empty;
@@ -1242,7 +1242,7 @@ public class XMLsettings : MonoBehaviour {
 		Skin3.normalmap = "xicoquetzalcoatl_NRM";
 		Skin3.cost = "3";
 		Skin3.type = "level";
-		Skin3.unlocked = skin_unlock(PA.skinBlocked[4]);
+		Skin3.unlocked = skin_unlock(PA.skinUnlocked[4]);
 		Skin3.fly = 1;
 		Skin3.wingTexture = "xico_plumas_alas_2";
 		Skin3.wingNormalmap = "GOLDENEA_NRM";
@@ -1254,7 +1254,7 @@ public class XMLsettings : MonoBehaviour {
 		Skin4.normalmap = "xicopiedra_NRM";
 		Skin4.cost = "2";
 		Skin4.type = "level";
-		Skin4.unlocked = skin_unlock(PA.skinBlocked[3]);
+		Skin4.unlocked = skin_unlock(PA.skinUnlocked[3]);
 		Skin4.fly = 0;
 		Skin4.wingTexture = string.Empty;
 		Skin4.wingNormalmap = string.Empty;
@@ -1266,7 +1266,7 @@ public class XMLsettings : MonoBehaviour {
 		Skin5.normalmap = "TX_XicoAngel_Normal";
 		Skin5.cost = "2";
 		Skin5.type = "level";
-		Skin5.unlocked = skin_unlock(PA.skinBlocked[2]);
+		Skin5.unlocked = skin_unlock(PA.skinUnlocked[2]);
 		Skin5.fly = 1;
 		Skin5.wingTexture = "GOLDENEA";
 		Skin5.wingNormalmap = "GOLDENEA_NRM";

@@ -87,7 +87,7 @@ public class HudTests : Juego
 		Assert.Equal("show_buy(True)", Ultima);
 		Hud.Buy_skin();
 		Assert.Equal(0, Jugador.TotalScore);
-		Assert.True(Jugador.skinBlocked[2]);
+		Assert.True(Jugador.skinUnlocked[2]);
 		Assert.Equal("set_skin_info(Angel, level, 2, True, False)", Ultima);
 		Hud.Assign_skin();
 		Assert.Equal(2, Jugador.skinCurrent);

@@ -79,7 +79,7 @@ public class RetosTests : Juego
 	public void LosPremiosSeMuestranUnoPorUnoHastaCerrar()
 	{
 		Completa(0, 5);
-		Assert.True(Jugador.skinBlocked[1]);
+		Assert.True(Jugador.skinUnlocked[1]);
 		Assert.True(Jugador.LevelComplete_1[0]);
 		Completa(1, 2);
 		Assert.True(Jugador.BackgroundUnlocked[5]);
@@ -112,8 +112,8 @@ public class RetosTests : Juego
 		// once unlocked it is not given again.
 		Completa(1, 5);
 		Assert.True(Jugador.ShowPrize);
-		Assert.True(Jugador.skinBlocked[2]);
-		Assert.False(Jugador.skinBlocked[4]);
+		Assert.True(Jugador.skinUnlocked[2]);
+		Assert.False(Jugador.skinUnlocked[4]);
 		Jugador.ShowPrize = false;
 		Jugador.ChallengesLevel_1[5] = new bool[3];
 		Completa(1, 5);
