@@ -59,47 +59,47 @@ public class XMLsettings : MonoBehaviour {
 			XmlSerializer serializer = new XmlSerializer(typeof(PlayerSettings));
 			var stream = new FileStream(FilePath, FileMode.Open);
 			Debug.Log("XML FileStream -------------------------------");
-			// This local shadows the static XMLobject, so reading never changes what CreateFile
+			// Reading fills this local, so it never changes the static XMLobject that CreateFile
 			// last built.
-			PlayerSettings XMLobject = serializer.Deserialize(stream) as PlayerSettings;
-			Debug.Log("SCORE = "+XMLobject.score);
-			PA.TotalScore = XMLobject.score;
+			PlayerSettings loadedSettings = serializer.Deserialize(stream) as PlayerSettings;
+			Debug.Log("SCORE = "+loadedSettings.score);
+			PA.TotalScore = loadedSettings.score;
 			// The skin is stored as text. An empty or missing value keeps the current skin, and
 			// any other value must be an integer or XmlConvert.ToInt32 throws.
-			if(!string.IsNullOrEmpty(XMLobject.skin))
+			if(!string.IsNullOrEmpty(loadedSettings.skin))
 			{
 				
-				PA.skinCurrent = XmlConvert.ToInt32( XMLobject.skin );
+				PA.skinCurrent = XmlConvert.ToInt32( loadedSettings.skin );
 				
 			}
 			// Flags are stored as ints. Only 1 reads as true, so 0, 2 or any other value reads as
 			// false.
-			PA.bMusic = (XMLobject.music == 1);
-			PA.bFx = (XMLobject.soundfx == 1);
-			PA.sLanguage = XMLobject.language;
+			PA.bMusic = (loadedSettings.music == 1);
+			PA.bFx = (loadedSettings.soundfx == 1);
+			PA.sLanguage = loadedSettings.language;
 			
-			var scene = XMLobject.Scenes;
+			var scenes = loadedSettings.Scenes;
 			
 			
 			// Scenes 0 to 2 are read without a length check, so every file must hold them.
-			Scene l1 = scene[0];
-			Debug.Log("SCENE 0 "+l1.name);
-			PA.SceneName[0] = l1.name;
+			Scene S1 = scenes[0];
+			Debug.Log("SCENE 0 "+S1.name);
+			PA.SceneName[0] = S1.name;
 			// Each level and challenge goes to the same position it has in the file. Array.IndexOf
 			// finds the first equal reference, and every element is its own deserialized object,
 			// so the position is exact.
-			foreach(Level l in l1.Levels)
+			foreach(Level l in S1.Levels)
 			{
 				
 				// The PA arrays must be at least as long as the file's level and challenge lists.
 				// CreateFile writes six levels per scene with three challenges each.
-				PA.LevelComplete_0[System.Array.IndexOf(l1.Levels,l)] = (l.finished == 1);
+				PA.LevelComplete_0[System.Array.IndexOf(S1.Levels,l)] = (l.finished == 1);
 				foreach(Challenge ch in l.Challenges)
 				{
 					
-					PA.ChallengesLevel_0[ System.Array.IndexOf(l1.Levels, l) ][ System.Array.IndexOf(l.Challenges,ch) ] = (ch.done == 1);
-					PA.QuantityLevel_0[System.Array.IndexOf(l1.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.quantity;
-					PA.TypeLevel_0[System.Array.IndexOf(l1.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.type;
+					PA.ChallengesLevel_0[ System.Array.IndexOf(S1.Levels, l) ][ System.Array.IndexOf(l.Challenges,ch) ] = (ch.done == 1);
+					PA.QuantityLevel_0[System.Array.IndexOf(S1.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.quantity;
+					PA.TypeLevel_0[System.Array.IndexOf(S1.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.type;
 					
 				}
 				
@@ -111,10 +111,10 @@ public class XMLsettings : MonoBehaviour {
 			
 			// Finishing levels 1 and 3 of the first scene raises the shield and magnet upgrades to
 			// tier 2. The scenes are read in order, so a later scene can raise a tier to 3.
-			if(l1.Levels[1].finished == 1){
+			if(S1.Levels[1].finished == 1){
 				PA.NvlEscudo = 2;
 			}
-			if(l1.Levels[3].finished == 1){
+			if(S1.Levels[3].finished == 1){
 				PA.NvlIman = 2;
 			}
 			
@@ -123,19 +123,19 @@ public class XMLsettings : MonoBehaviour {
 			
 			// The second scene reads the same way as the first. Only the tier rule that follows
 			// differs.
-			Scene l2 = scene[1];
-			Debug.Log("SCENE 1 "+l2.name);
-			PA.SceneName[1] = l2.name;
-			foreach(Level l in l2.Levels)
+			Scene S2 = scenes[1];
+			Debug.Log("SCENE 1 "+S2.name);
+			PA.SceneName[1] = S2.name;
+			foreach(Level l in S2.Levels)
 			{
-				PA.LevelComplete_1[System.Array.IndexOf(l2.Levels,l)] = (l.finished == 1);
+				PA.LevelComplete_1[System.Array.IndexOf(S2.Levels,l)] = (l.finished == 1);
 				
 				foreach(Challenge ch in l.Challenges)
 				{
 					
-					PA.ChallengesLevel_1[System.Array.IndexOf(l2.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = (ch.done == 1);
-					PA.QuantityLevel_1[System.Array.IndexOf(l2.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.quantity;
-					PA.TypeLevel_1[System.Array.IndexOf(l2.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.type;
+					PA.ChallengesLevel_1[System.Array.IndexOf(S2.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = (ch.done == 1);
+					PA.QuantityLevel_1[System.Array.IndexOf(S2.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.quantity;
+					PA.TypeLevel_1[System.Array.IndexOf(S2.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.type;
 					
 				}
 				
@@ -143,7 +143,7 @@ public class XMLsettings : MonoBehaviour {
 			
 			// Only a finished level 3 of the second scene sets this tier. A later scene can raise
 			// it to 3.
-			if(l2.Levels[3].finished == 1){
+			if(S2.Levels[3].finished == 1){
 				PA.NvlTurbo = 2;
 			}
 			
@@ -152,27 +152,27 @@ public class XMLsettings : MonoBehaviour {
 			
 			
 			
-			Scene l3 = scene[2];
-			Debug.Log("SCENE 2 "+l3.name);
-			PA.SceneName[2] = l3.name;
-			foreach(Level l in l3.Levels)
+			Scene S3 = scenes[2];
+			Debug.Log("SCENE 2 "+S3.name);
+			PA.SceneName[2] = S3.name;
+			foreach(Level l in S3.Levels)
 			{
-				PA.LevelComplete_2[System.Array.IndexOf(l3.Levels,l)] = (l.finished == 1);
+				PA.LevelComplete_2[System.Array.IndexOf(S3.Levels,l)] = (l.finished == 1);
 				foreach(Challenge ch in l.Challenges)
 				{
 					
-					PA.ChallengesLevel_2[System.Array.IndexOf(l3.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = (ch.done == 1);
-					PA.QuantityLevel_2[System.Array.IndexOf(l3.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.quantity;
-					PA.TypeLevel_2[System.Array.IndexOf(l3.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.type;
+					PA.ChallengesLevel_2[System.Array.IndexOf(S3.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = (ch.done == 1);
+					PA.QuantityLevel_2[System.Array.IndexOf(S3.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.quantity;
+					PA.TypeLevel_2[System.Array.IndexOf(S3.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.type;
 					
 				}
 			}
 			// Example: if level 3 of the first scene and level 3 of this scene are both finished,
 			// NvlEscudo is 2 and then becomes 3. These checks must stay after the scene 0 check.
-			if(l3.Levels[1].finished == 1){
+			if(S3.Levels[1].finished == 1){
 				PA.NvlPuntos2X = 2;
 			}
-			if(l3.Levels[3].finished == 1){
+			if(S3.Levels[3].finished == 1){
 				PA.NvlEscudo = 3;
 			}
 			
@@ -181,62 +181,62 @@ public class XMLsettings : MonoBehaviour {
 			
 			//CARGAR DATA PARA ESCENAS 3 Y 4 SI EXISTE EN XML ----------------------
 			
-			if(scene.Length>3){
+			if(scenes.Length>3){
 				
 				Debug.Log("NEW LEVELS LOADED");
 				
-				Scene l4 = scene[3];
-				Debug.Log("SCENE 3 "+l4.name);
-				PA.SceneName[3] = l4.name;
+				Scene S4 = scenes[3];
+				Debug.Log("SCENE 3 "+S4.name);
+				PA.SceneName[3] = S4.name;
 				
 				// A scene that has no level list loads no levels. Levels[1] is still read just
 				// after this check.
-				if(l4.Levels != null)
+				if(S4.Levels != null)
 				{
 					Debug.Log("SETTING LEVEL 3");
-					foreach(Level l in l4.Levels)
+					foreach(Level l in S4.Levels)
 					{
-						Debug.Log("LEVEL "+l4.name+" XML is Finished "+System.Array.IndexOf(l4.Levels,l)+" "+(l.finished == 1));
+						Debug.Log("LEVEL "+S4.name+" XML is Finished "+System.Array.IndexOf(S4.Levels,l)+" "+(l.finished == 1));
 						
-						PA.LevelComplete_3[System.Array.IndexOf(l4.Levels,l)] = (l.finished == 1);	
-						Debug.Log("LEVEL "+l4.name+" Complete "+System.Array.IndexOf(l4.Levels,l)+" "+PA.LevelComplete_3[System.Array.IndexOf(l4.Levels,l)] );
+						PA.LevelComplete_3[System.Array.IndexOf(S4.Levels,l)] = (l.finished == 1);	
+						Debug.Log("LEVEL "+S4.name+" Complete "+System.Array.IndexOf(S4.Levels,l)+" "+PA.LevelComplete_3[System.Array.IndexOf(S4.Levels,l)] );
 						
 						foreach(Challenge ch in l.Challenges)
 						{
 							
-							PA.ChallengesLevel_3[System.Array.IndexOf(l4.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = (ch.done == 1);
-							PA.QuantityLevel_3[System.Array.IndexOf(l4.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.quantity;
-							PA.TypeLevel_3[System.Array.IndexOf(l4.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.type;
-							Debug.Log("ch3 "+System.Array.IndexOf(l.Challenges,ch)+ch.type+" = "+ PA.ChallengesLevel_1[System.Array.IndexOf(l4.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] );
+							PA.ChallengesLevel_3[System.Array.IndexOf(S4.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = (ch.done == 1);
+							PA.QuantityLevel_3[System.Array.IndexOf(S4.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.quantity;
+							PA.TypeLevel_3[System.Array.IndexOf(S4.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.type;
+							Debug.Log("ch3 "+System.Array.IndexOf(l.Challenges,ch)+ch.type+" = "+ PA.ChallengesLevel_1[System.Array.IndexOf(S4.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] );
 						}
 					}
 				}
 				
 				// Runs after the first scene's check, so a finished level 1 here sets the magnet
 				// tier to 3 even when the first scene set it to 2.
-				if(l4.Levels[1].finished == 1){
+				if(S4.Levels[1].finished == 1){
 					PA.NvlIman = 3;
 				}
 				
 				
 				
 				
-				Scene l5 = scene[4];
+				Scene S5 = scenes[4];
 				
-				Debug.Log("SCENE 4 "+l5.name);
-				PA.SceneName[4] = l5.name;
-				if(l5.Levels != null)
+				Debug.Log("SCENE 4 "+S5.name);
+				PA.SceneName[4] = S5.name;
+				if(S5.Levels != null)
 				{
-					foreach(Level l in l5.Levels)
+					foreach(Level l in S5.Levels)
 					{
 						
-						PA.LevelComplete_4[System.Array.IndexOf(l5.Levels,l)] = (l.finished == 1);
+						PA.LevelComplete_4[System.Array.IndexOf(S5.Levels,l)] = (l.finished == 1);
 						foreach(Challenge ch in l.Challenges)
 						{
 							
-							PA.ChallengesLevel_4[System.Array.IndexOf(l5.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = (ch.done == 1);
-							PA.QuantityLevel_4[System.Array.IndexOf(l5.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.quantity;
-							PA.TypeLevel_4[System.Array.IndexOf(l5.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.type;
+							PA.ChallengesLevel_4[System.Array.IndexOf(S5.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = (ch.done == 1);
+							PA.QuantityLevel_4[System.Array.IndexOf(S5.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.quantity;
+							PA.TypeLevel_4[System.Array.IndexOf(S5.Levels,l)][System.Array.IndexOf(l.Challenges,ch)] = ch.type;
 							
 						}
 					}
@@ -246,10 +246,10 @@ public class XMLsettings : MonoBehaviour {
 				
 				// These set tier 3 over the tier 2 values set by the earlier scenes, so they must
 				// run after them.
-				if(l5.Levels[1].finished == 1){
+				if(S5.Levels[1].finished == 1){
 					PA.NvlTurbo = 3;
 				}
-				if(l5.Levels[3].finished == 1){
+				if(S5.Levels[3].finished == 1){
 					PA.NvlPuntos2X = 3;
 				}	
 				
@@ -261,7 +261,7 @@ public class XMLsettings : MonoBehaviour {
 			}
 			
 			//CLAVERAS---------------
-			var Skins = XMLobject.Skins;
+			var Skins = loadedSettings.Skins;
 			// The first three skins are read without a length check, so every file must hold at
 			// least three.
 			Skin Skin0 = Skins[0];
@@ -367,7 +367,7 @@ public class XMLsettings : MonoBehaviour {
 			}	
 			
 			//BACKGROUNDS
-			var Backgrounds = XMLobject.Backgrounds;
+			var Backgrounds = loadedSettings.Backgrounds;
 			
 			// Exactly ten backgrounds are read by index, so a shorter list throws here.
 			Background Background0 = Backgrounds[0];
@@ -402,23 +402,19 @@ public class XMLsettings : MonoBehaviour {
 			PA.URLs[9] = Background9.url;
 			
 			
-			var Enhacers = XMLobject.Enhacers;	
+			var Enhacers = loadedSettings.Enhacers;	
 			
 			// A file without an enhancer list keeps the current upgrade levels. When the list is
 			// present it must hold at least four entries.
 			if(Enhacers != null)
 			{ 
-				Enhacer Enhacer0 = Enhacers[0];
-				PA.PowerupEnhacer[0] = Enhacer0.level;
+				PA.PowerupEnhacer[0] = Enhacers[0].level;
 	
-				Enhacer Enhacer1 = Enhacers[1];
-				PA.PowerupEnhacer[1] = Enhacer1.level;
+				PA.PowerupEnhacer[1] = Enhacers[1].level;
 				
-				Enhacer Enhacer2 = Enhacers[2];
-				PA.PowerupEnhacer[2] = Enhacer2.level;
+				PA.PowerupEnhacer[2] = Enhacers[2].level;
 				
-				Enhacer Enhacer3 = Enhacers[3];
-				PA.PowerupEnhacer[3] = Enhacer3.level;
+				PA.PowerupEnhacer[3] = Enhacers[3].level;
 			}
 			
 			
@@ -1236,18 +1232,18 @@ public class XMLsettings : MonoBehaviour {
 		Skin2.wingNormalmap = string.Empty;
 		Skin2.featherTexture = string.Empty;
 		Skin2.featherNormalmap = string.Empty;
-		Skin Skin3 = new Skin();
-		Skin3.name = "Alebrije Quetzal";
-		Skin3.texture = "xicoquetzalcoatlmorado";
-		Skin3.normalmap = "xicoquetzalcoatl_NRM";
-		Skin3.cost = "3";
-		Skin3.type = "level";
-		Skin3.unlocked = skin_unlock(PA.skinUnlocked[4]);
-		Skin3.fly = 1;
-		Skin3.wingTexture = "xico_plumas_alas_2";
-		Skin3.wingNormalmap = "GOLDENEA_NRM";
-		Skin3.featherTexture = "xico_plumas_alas";
-		Skin3.featherNormalmap = "FLIGHTFE_NRM";
+		Skin Skin5 = new Skin();
+		Skin5.name = "Alebrije Quetzal";
+		Skin5.texture = "xicoquetzalcoatlmorado";
+		Skin5.normalmap = "xicoquetzalcoatl_NRM";
+		Skin5.cost = "3";
+		Skin5.type = "level";
+		Skin5.unlocked = skin_unlock(PA.skinUnlocked[4]);
+		Skin5.fly = 1;
+		Skin5.wingTexture = "xico_plumas_alas_2";
+		Skin5.wingNormalmap = "GOLDENEA_NRM";
+		Skin5.featherTexture = "xico_plumas_alas";
+		Skin5.featherNormalmap = "FLIGHTFE_NRM";
 		Skin Skin4 = new Skin();
 		Skin4.name = "Estatua";
 		Skin4.texture = "xicopiedra";
@@ -1260,21 +1256,21 @@ public class XMLsettings : MonoBehaviour {
 		Skin4.wingNormalmap = string.Empty;
 		Skin4.featherTexture = string.Empty;
 		Skin4.featherNormalmap = string.Empty;
-		Skin Skin5 = new Skin();
-		Skin5.name = "Angel";
-		Skin5.texture = "TX_XicoAngel";
-		Skin5.normalmap = "TX_XicoAngel_Normal";
-		Skin5.cost = "2";
-		Skin5.type = "level";
-		Skin5.unlocked = skin_unlock(PA.skinUnlocked[2]);
-		Skin5.fly = 1;
-		Skin5.wingTexture = "GOLDENEA";
-		Skin5.wingNormalmap = "GOLDENEA_NRM";
-		Skin5.featherTexture = "FLIGHTFE";
-		Skin5.featherNormalmap = "FLIGHTFE_NRM";
+		Skin Skin3 = new Skin();
+		Skin3.name = "Angel";
+		Skin3.texture = "TX_XicoAngel";
+		Skin3.normalmap = "TX_XicoAngel_Normal";
+		Skin3.cost = "2";
+		Skin3.type = "level";
+		Skin3.unlocked = skin_unlock(PA.skinUnlocked[2]);
+		Skin3.fly = 1;
+		Skin3.wingTexture = "GOLDENEA";
+		Skin3.wingNormalmap = "GOLDENEA_NRM";
+		Skin3.featherTexture = "FLIGHTFE";
+		Skin3.featherNormalmap = "FLIGHTFE_NRM";
 		// Entry order in the file: Calavera, Barro, Angel, Estatua, Alebrije Quetzal. ReadFile
 		// fills PA slot i from file entry i.
-		Skin [] Skins = {Skin1, Skin2, Skin5, Skin4, Skin3};
+		Skin [] Skins = {Skin1, Skin2, Skin3, Skin4, Skin5};
 		XMLobject.Skins = Skins;
 		
 		//BACKGROUNDS DATA ----------------
