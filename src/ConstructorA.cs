@@ -55,7 +55,7 @@ public class ConstructorA : MonoBehaviour
 	public GameObject Obs3;
 
 	public PlayerA Jugador;
-    int levell;
+    int nivelEscena;
     //--------------------
 	public string[] retoType;
 	public int[] retoCant;
@@ -116,8 +116,7 @@ public class ConstructorA : MonoBehaviour
 		Modulos [0] = Modulo;
 		for (int i=1; i<Modulos.Length; i++) 
 		{
-			GameObject temp=Instantiate(Modulo) as GameObject;
-			Modulos[i]= temp;
+			Modulos[i]= Instantiate(Modulo) as GameObject;
             Modulos[i].transform.position = new Vector3(0, 0, -100);
 			// This starts an independent wait and does not delay the loop.
 			StartCoroutine (Esperar (0.1f));
@@ -768,8 +767,9 @@ public class ConstructorA : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Rebuilds the run state. The challenge data must be read before the flags are set, and levell
-	/// must be worked out before GetRetos reads the saved challenges by scene, level and slot.
+	/// Rebuilds the run state. The challenge data must be read before the flags are set, and
+	/// nivelEscena must be worked out before GetRetos reads the saved challenges by scene, level and
+	/// slot.
 	/// Placement counters and the bend state go back to zero so that track generation starts again
 	/// from Z 0.
 	/// </summary>
@@ -783,7 +783,7 @@ public class ConstructorA : MonoBehaviour
 		// Clears every challenge flag first. Without this, a challenge type from an earlier level
 		// would stay active alongside the new three.
 		IniRetoVar ();
-        CheckLevell();
+        CheckNivelEscena();
 		GetRetos();
 		ChecarTipoReto(retoType[0],retoCant[0],0);
 		ChecarTipoReto(retoType[1],retoCant[1],1);
@@ -835,23 +835,23 @@ public class ConstructorA : MonoBehaviour
 	void PosPwrs()
 	{
 		Debug.Log ("--- PosPwrs ---");
-		float tempI = 0;
+		float carrilX = 0;
 		
 		// Maps the lane index to X. Lanes 0, 1 and 2 are left, centre and right, one lane width
 		// apart. The default of 25 cannot be reached, because IncreOP keeps OPi between 0 and 2.
 		switch (OPi) 
 		{
 		case 0:
-			tempI=-Jugador.DistCarril;
+			carrilX=-Jugador.DistCarril;
 			break;
 		case 1:
-			tempI=0;
+			carrilX=0;
 			break;
 		case 2:
-			tempI=Jugador.DistCarril;
+			carrilX=Jugador.DistCarril;
 			break;
 		default:
-			tempI=25;
+			carrilX=25;
 			break;
 		}
         Debug.Log("POWER UP - " + OPi + " - " + OPj);
@@ -875,7 +875,7 @@ public class ConstructorA : MonoBehaviour
 			pwuC.Prime=false;
 			// Rows are 4 units apart, so the 15 rows span 56 units. For example, PwrZ 30 and OPj 3
 			// put the item at Z 42.
-			pwuC.transform.position= new Vector3(tempI,0.2f,PwrZ+4*OPj);
+			pwuC.transform.position= new Vector3(carrilX,0.2f,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -884,7 +884,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject tempIm=Instantiate(Iman) as GameObject;
 			PowerUp pwuIm=tempIm.GetComponent<PowerUp>();
 			pwuIm.Prime=false;
-			pwuIm.transform.position= new Vector3(tempI,1,PwrZ+4*OPj);
+			pwuIm.transform.position= new Vector3(carrilX,1,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -893,7 +893,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject tempE=Instantiate(Escudo) as GameObject;
 			PowerUp pwuE=tempE.GetComponent<PowerUp>();
 			pwuE.Prime=false;
-			pwuE.transform.position= new Vector3(tempI,0,PwrZ+4*OPj);
+			pwuE.transform.position= new Vector3(carrilX,0,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -902,7 +902,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject tempT=Instantiate(Turbo) as GameObject;
 			PowerUp pwuT=tempT.GetComponent<PowerUp>();
 			pwuT.Prime=false;
-			pwuT.transform.position= new Vector3(tempI,1,PwrZ+4*OPj);
+			pwuT.transform.position= new Vector3(carrilX,1,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -911,7 +911,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject temp2x=Instantiate(Puntos2X) as GameObject;
 			PowerUp pwu2x=temp2x.GetComponent<PowerUp>();
 			pwu2x.Prime=false;
-			pwu2x.transform.position= new Vector3(tempI,0,PwrZ+4*OPj);
+			pwu2x.transform.position= new Vector3(carrilX,0,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -920,7 +920,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject temp1=Instantiate(Obs1) as GameObject;
 			PowerUp pwu1=temp1.GetComponent<PowerUp>();
 			pwu1.Prime=false;
-			pwu1.transform.position= new Vector3(tempI,0,PwrZ+4*OPj);
+			pwu1.transform.position= new Vector3(carrilX,0,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -929,7 +929,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject temp2=Instantiate(Obs2) as GameObject;
 			PowerUp pwu2=temp2.GetComponent<PowerUp>();
 			pwu2.Prime=false;
-			pwu2.transform.position= new Vector3(tempI,0,PwrZ+4*OPj);
+			pwu2.transform.position= new Vector3(carrilX,0,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -938,7 +938,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject temp3=Instantiate(Obs3) as GameObject;
 			PowerUp pwu3=temp3.GetComponent<PowerUp>();
 			pwu3.Prime=false;
-			pwu3.transform.position= new Vector3(tempI,0,PwrZ+4*OPj);
+			pwu3.transform.position= new Vector3(carrilX,0,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -948,7 +948,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject tempTb=Instantiate(TutoBrinco) as GameObject;
 			PowerUp pwuTb=tempTb.GetComponent<PowerUp>();
 			pwuTb.Prime=false;
-			pwuTb.transform.position= new Vector3(tempI,1.5f,PwrZ+4*OPj);
+			pwuTb.transform.position= new Vector3(carrilX,1.5f,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -958,7 +958,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject tempTbr=Instantiate(TutoBarrida) as GameObject;
 			PowerUp pwuTbr=tempTbr.GetComponent<PowerUp>();
 			pwuTbr.Prime=false;
-			pwuTbr.transform.position= new Vector3(tempI,1.5f,PwrZ+4*OPj);
+			pwuTbr.transform.position= new Vector3(carrilX,1.5f,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -968,7 +968,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject tempTe=Instantiate(TutoEsquivar) as GameObject;
 			PowerUp pwuTe=tempTe.GetComponent<PowerUp>();
 			pwuTe.Prime=false;
-			pwuTe.transform.position= new Vector3(tempI,1.5f,PwrZ+4*OPj);
+			pwuTe.transform.position= new Vector3(carrilX,1.5f,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -978,7 +978,7 @@ public class ConstructorA : MonoBehaviour
 			GameObject tempf=Instantiate(Fin) as GameObject;
 			PowerUp pwuf=tempf.GetComponent<PowerUp>();
 			pwuf.Prime=false;
-			pwuf.transform.position= new Vector3(tempI,1.5f,PwrZ+4*OPj);
+			pwuf.transform.position= new Vector3(carrilX,1.5f,PwrZ+4*OPj);
 			StartCoroutine (Esperar (0.1f));
 			IncreOP();
 			
@@ -1156,7 +1156,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.TiempoPartida >= BTiempoPCant)
 		{
 			retoDone[BTiempoPnumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BTiempoPnumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BTiempoPnumReto, true);
 		}
 		
 	}
@@ -1169,7 +1169,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.ScoreIman >= B1ImanCant & Jugador.UnIman)
 		{
 			retoDone[B1ImannumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, B1ImannumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, B1ImannumReto, true);
 		}
 		
 	}
@@ -1180,7 +1180,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.ScoreEscudo >= B1EscudoCant & Jugador.UnEscudo)
 		{
 			retoDone[B1EscudonumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, B1EscudonumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, B1EscudonumReto, true);
 		}
 		
 	}
@@ -1191,7 +1191,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.ScoreTurbo >= B1TurboCant & Jugador.UnTurbo)
 		{
 			retoDone[B1TurbonumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, B1TurbonumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, B1TurbonumReto, true);
 		}
 		
 	}
@@ -1202,7 +1202,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.ScoreDoble >= B1DobleCant & Jugador.UnDoble)
 		{
 			retoDone[B1DoblenumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, B1DoblenumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, B1DoblenumReto, true);
 		}
 		
 	}
@@ -1242,7 +1242,7 @@ public class ConstructorA : MonoBehaviour
 		if(max >= B1PwrUpCant)
 		{
 			retoDone[B1PwrUpnumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, B1PwrUpnumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, B1PwrUpnumReto, true);
 		}
 		
 	}
@@ -1254,7 +1254,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.SecIman >= BTImanCant)
 		{
 			retoDone[BTImannumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BTImannumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BTImannumReto, true);
 		}
 		
 	}
@@ -1265,7 +1265,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.SecEscudo >= BTEscudoCant)
 		{
 			retoDone[BTEscudonumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BTEscudonumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BTEscudonumReto, true);
 		}
 		
 	}
@@ -1276,7 +1276,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.SecTurbo >= BTTurboCant)
 		{
 			retoDone[BTTurbonumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BTTurbonumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BTTurbonumReto, true);
 		}
 		
 	}
@@ -1287,7 +1287,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.SecDoble >= BTDobleCant)
 		{
 			retoDone[BTDoblenumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BTDoblenumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BTDoblenumReto, true);
 		}
 		
 	}
@@ -1298,7 +1298,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.metros >= BMetrosCant)
 		{
 			retoDone[BMetrosnumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BMetrosnumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BMetrosnumReto, true);
 		}
 		
 	}
@@ -1310,7 +1310,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.Score >= BScoreCant)
 		{
 			retoDone[BScorenumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BScorenumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BScorenumReto, true);
 		}
 		
 	}
@@ -1321,7 +1321,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.ScoreIman >= BScImanCant)
 		{
 			retoDone[BScImannumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BScImannumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BScImannumReto, true);
 		}
 		
 	}
@@ -1332,7 +1332,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.ScoreEscudo >= BScEscudoCant)
 		{
 			retoDone[BScEscudonumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BScEscudonumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BScEscudonumReto, true);
 		}
 		
 	}
@@ -1343,7 +1343,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.ScoreTurbo >= BScTurboCant)
 		{
 			retoDone[BScTurbonumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BScTurbonumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BScTurbonumReto, true);
 		}
 		
 	}
@@ -1354,7 +1354,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.ScoreDoble >= BScDobleCant)
 		{
 			retoDone[BScDoblenumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BScDoblenumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BScDoblenumReto, true);
 		}
 		
 	}
@@ -1366,7 +1366,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.NoIman >= BNoImanCant)
 		{
 			retoDone[BNoImannumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BNoImannumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BNoImannumReto, true);
 		}
 		
 	}
@@ -1377,7 +1377,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.NoEscudo >= BNoEscudoCant)
 		{
 			retoDone[BNoEscudonumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BNoEscudonumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BNoEscudonumReto, true);
 		}
 		
 	}
@@ -1388,7 +1388,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.NoTurbo >= BNoTurboCant)
 		{
 			retoDone[BNoTurbonumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BNoTurbonumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BNoTurbonumReto, true);
 		}
 		
 	}
@@ -1399,7 +1399,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.NoDoble >= BNoDobleCant)
 		{
 			retoDone[BNoDoblenumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BNoDoblenumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BNoDoblenumReto, true);
 		}
 		
 	}
@@ -1410,7 +1410,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.HitLados >= BNoEsquivadosCant)
 		{
 			retoDone[BNoEsquivadosnumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BNoEsquivadosnumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BNoEsquivadosnumReto, true);
 		}
 		
 	}
@@ -1421,7 +1421,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.HitArriba >= BNoBarridosCant)
 		{
 			retoDone[BNoBarridosnumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BNoBarridosnumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BNoBarridosnumReto, true);
 		}
 		
 	}
@@ -1432,7 +1432,7 @@ public class ConstructorA : MonoBehaviour
 		if(Jugador.HitAbajo >= BNoSaltadosCant)
 		{
 			retoDone[BNoSaltadosnumReto]=true;
-			Jugador.set_challenge_state(EscenaId, levell, BNoSaltadosnumReto, true);
+			Jugador.set_challenge_state(EscenaId, nivelEscena, BNoSaltadosnumReto, true);
 		}
 		
 	}
@@ -1442,17 +1442,17 @@ public class ConstructorA : MonoBehaviour
 	/// </summary>
 	void GetRetos()
 	{
-		retoType[0] = Jugador.get_challenge_type(EscenaId, levell, 0);
-		retoType[1] = Jugador.get_challenge_type(EscenaId, levell, 1);
-		retoType[2] = Jugador.get_challenge_type(EscenaId, levell, 2);
+		retoType[0] = Jugador.get_challenge_type(EscenaId, nivelEscena, 0);
+		retoType[1] = Jugador.get_challenge_type(EscenaId, nivelEscena, 1);
+		retoType[2] = Jugador.get_challenge_type(EscenaId, nivelEscena, 2);
 		
-		retoCant[0] = Jugador.get_challenge_quantity(EscenaId, levell, 0);
-		retoCant[1] = Jugador.get_challenge_quantity(EscenaId, levell, 1);
-		retoCant[2] = Jugador.get_challenge_quantity(EscenaId, levell, 2);
+		retoCant[0] = Jugador.get_challenge_quantity(EscenaId, nivelEscena, 0);
+		retoCant[1] = Jugador.get_challenge_quantity(EscenaId, nivelEscena, 1);
+		retoCant[2] = Jugador.get_challenge_quantity(EscenaId, nivelEscena, 2);
 		
-		retoDone[0] = Jugador.get_challenge_state(EscenaId, levell, 0);
-		retoDone[1] = Jugador.get_challenge_state(EscenaId, levell, 1);
-		retoDone[2] = Jugador.get_challenge_state(EscenaId, levell, 2);
+		retoDone[0] = Jugador.get_challenge_state(EscenaId, nivelEscena, 0);
+		retoDone[1] = Jugador.get_challenge_state(EscenaId, nivelEscena, 1);
+		retoDone[2] = Jugador.get_challenge_state(EscenaId, nivelEscena, 2);
 	}
 	
 	public IEnumerator Esperar(float Segundos)
@@ -1462,10 +1462,10 @@ public class ConstructorA : MonoBehaviour
 
     /// <summary>
     /// Turns the global LevelId into a position from 0 to 5 inside its group of six. For example,
-    /// level 14 gives 1. Level 0 and levels above 30 match no case, so levell keeps its previous
-    /// value.
+    /// level 14 gives 1. Level 0 and levels above 30 match no case, so nivelEscena keeps its
+    /// previous value.
     /// </summary>
-    void CheckLevell()
+    void CheckNivelEscena()
     {
         switch (Jugador.LevelId)
         {
@@ -1475,7 +1475,7 @@ public class ConstructorA : MonoBehaviour
             case 4:
             case 5:
             case 6:
-                levell = Jugador.LevelId - 1;
+                nivelEscena = Jugador.LevelId - 1;
                 break;
             case 7:
             case 8:
@@ -1483,7 +1483,7 @@ public class ConstructorA : MonoBehaviour
             case 10:
             case 11:
             case 12:
-                levell = Jugador.LevelId - 7;
+                nivelEscena = Jugador.LevelId - 7;
                 break;
             case 13:
             case 14:
@@ -1491,7 +1491,7 @@ public class ConstructorA : MonoBehaviour
             case 16:
             case 17:
             case 18:
-                levell = Jugador.LevelId - 13;
+                nivelEscena = Jugador.LevelId - 13;
                 break;
             case 19:
             case 20:
@@ -1499,7 +1499,7 @@ public class ConstructorA : MonoBehaviour
             case 22:
             case 23:
             case 24:
-                levell = Jugador.LevelId - 19;
+                nivelEscena = Jugador.LevelId - 19;
                 break;
             case 25:
             case 26:
@@ -1507,7 +1507,7 @@ public class ConstructorA : MonoBehaviour
             case 28:
             case 29:
             case 30:
-                levell = Jugador.LevelId - 25;
+                nivelEscena = Jugador.LevelId - 25;
                 break;
         }
     }
