@@ -235,16 +235,16 @@ public class UI_Csharp_to_SF : Movie {
 	public void get_challenges_info(int scene, int level)
 	{
 		Debug.Log ("get_challenges_info--- Scene " + scene + " Level " + level);
-		string arg1 = Player.get_challenge_type(scene,level,0);
-		string arg2 = Player.get_challenge_type(scene,level,1);
-		string arg3 = Player.get_challenge_type(scene,level,2);
-		int arg4 = Player.get_challenge_quantity(scene,level,0);
-		int arg5 = Player.get_challenge_quantity(scene, level, 1);
-		int arg6 = Player.get_challenge_quantity(scene, level, 2);
-		bool arg7 = Player.get_challenge_state(scene,level,0);
-		bool arg8 = Player.get_challenge_state(scene,level,1);
-		bool arg9 = Player.get_challenge_state(scene,level,2);
-		UImovie.Invoke ("set_chalenges", arg1, arg2, arg3, arg4, arg5, arg6, arg7, arg8, arg9);
+		string type0 = Player.get_challenge_type(scene,level,0);
+		string type1 = Player.get_challenge_type(scene,level,1);
+		string type2 = Player.get_challenge_type(scene,level,2);
+		int quantity0 = Player.get_challenge_quantity(scene,level,0);
+		int quantity1 = Player.get_challenge_quantity(scene, level, 1);
+		int quantity2 = Player.get_challenge_quantity(scene, level, 2);
+		bool state0 = Player.get_challenge_state(scene,level,0);
+		bool state1 = Player.get_challenge_state(scene,level,1);
+		bool state2 = Player.get_challenge_state(scene,level,2);
+		UImovie.Invoke ("set_chalenges", type0, type1, type2, quantity0, quantity1, quantity2, state0, state1, state2);
 	}
 	
 	public void menu_settings()
@@ -449,8 +449,7 @@ public class UI_Csharp_to_SF : Movie {
 
 	public void get_skinName(int Id)
 	{
-		string skinName = Player.SkinNames[Id];
-		UImovie.Invoke ("set_skinName", skinName);
+		UImovie.Invoke ("set_skinName", Player.SkinNames[Id]);
 	}
 
 }
