@@ -966,11 +966,9 @@ public class PlayerA : MonoBehaviour {
 	}
 	
 	public void change_texture(GameObject Go, string DifuseMap, string NormalMap){
-		Texture Tex = new Texture();
-		Tex = Resources.Load("Textures/" + DifuseMap) as Texture;
+		Texture Tex = Resources.Load("Textures/" + DifuseMap) as Texture;
 		Go.renderer.material.SetTexture("_MainTex", Tex);
-		Texture TexN = new Texture();
-		TexN = Resources.Load("Textures/" + NormalMap) as Texture;
+		Texture TexN = Resources.Load("Textures/" + NormalMap) as Texture;
 		Go.renderer.material.SetTexture("_BumpMap", TexN);
 		Debug.Log("Materials length = " + Go.renderer.materials.Length);
 		// Meshes with a second material get the same textures on it too.
@@ -1303,8 +1301,7 @@ public class PlayerA : MonoBehaviour {
 	}
 	
 	public string get_scene_name(int Id){
-		string sceneLabel = SceneName[Id];
-		return sceneLabel;
+		return SceneName[Id];
 	}
 	
 	public void ResetPowers(){
