@@ -11,7 +11,7 @@ public class TestMovements : MonoBehaviour
 	
 	public float OffsetAngle = 5F;
 	public int MaxAngle = 45;
-	private int CompleteRotaion = 360;
+	private int CompleteRotation = 360;
 	private int DefaultAngle;
 	
 	//Variables booleanas para evaluar si se quiere mover el personaje
@@ -66,13 +66,13 @@ public class TestMovements : MonoBehaviour
 			
 			// Euler Y reads back in 0..360, so a right turn is stored near 360. With MaxAngle 45,
 			// values of 315 or more mean turned right.
-			if ((int)Spine.transform.localEulerAngles.y >= (CompleteRotaion - MaxAngle))
+			if ((int)Spine.transform.localEulerAngles.y >= (CompleteRotation - MaxAngle))
 			{
 				float newAngle = Spine.transform.localEulerAngles.y + OffsetAngle;
 				Debug.Log("newAngle 1= " + newAngle + " - "  + Spine.transform.localEulerAngles.y);
 				
 				// Passing 360 means back at centre, so the restore ends and snaps to DefaultAngle.
-				if (newAngle >= CompleteRotaion)
+				if (newAngle >= CompleteRotation)
 				{
 					Restore = false;
 					Spine.transform.localEulerAngles = new Vector3(0, DefaultAngle, 0);
@@ -108,7 +108,7 @@ public class TestMovements : MonoBehaviour
 			if (GoRight)
 			{
 				//Si el valor de Y del transform es 0  o   mayor a 315 grados
-				if ((int)Spine.transform.localEulerAngles.y  == 0  ||   (int)Spine.transform.localEulerAngles.y > (CompleteRotaion - MaxAngle))
+				if ((int)Spine.transform.localEulerAngles.y  == 0  ||   (int)Spine.transform.localEulerAngles.y > (CompleteRotation - MaxAngle))
 				{
 					//Restar el offset en la posición original
 					float newAngle = Spine.transform.localEulerAngles.y - OffsetAngle;
@@ -122,7 +122,7 @@ public class TestMovements : MonoBehaviour
 				else
 				{
 					//De lo contario se posiciona en el grado mas cercano
-					Spine.transform.localEulerAngles = new Vector3(0, (CompleteRotaion -  MaxAngle), 0); 
+					Spine.transform.localEulerAngles = new Vector3(0, (CompleteRotation -  MaxAngle), 0); 
 					
 					//Detener el giro
 					GoRight = false;
